@@ -304,3 +304,18 @@ public class arrow : UnityEngine.MonoBehaviour
 	}
 
 }
+
+public enum Arrow
+{
+	Next,
+	Back
+}
+
+public enum Animation_status
+{
+	idle,
+	l_animation_in,
+	l_animation_out,
+	r_animation_in,
+	r_animation_out
+}
