@@ -93,7 +93,7 @@ public class Scene
     }
 
     /// <summary>One frame: time runs on, the input holds for it, and every script gets Update.</summary>
-    public void Frame (float seconds, Touch[] touches, KeyCode key)
+    private void Frame (float seconds, Touch[] touches, KeyCode key)
     {
         Time.deltaTime = seconds;
         Time.time += seconds;

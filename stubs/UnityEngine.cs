@@ -98,7 +98,7 @@ namespace UnityEngine
     public class Animation : Component
     {
         /// <summary>Every clip lasts this many seconds of Time.time.</summary>
-        public float length = 1f;
+        private const float length = 1f;
         public string clip;
         private float end;
 
@@ -115,7 +115,7 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
+    public enum Space { World }
 
     public class Transform : Component
     {
