@@ -42,9 +42,8 @@ public class levelno : MonoBehaviour
                 Touch touch = Input.GetTouch(i);
                 if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))
                 {
-                    // level_no here is the static value set by the last release of any button, not
-                    // this button's own level, so locking depends on the previous pick.
-                    if (level_no <= total_level_unlock)
+                    // This button's own level, counted as in ActionUp, decides whether it is locked.
+                    if (ae + (arrow.portion_no * 16) <= total_level_unlock)
                     {
                         btn_gui.texture = selectr_texture;
                         play_btn_sound();
@@ -100,9 +99,8 @@ public class levelno : MonoBehaviour
 
     public virtual void getunlocklevels ()
     {
-        // Returns 0 when the key was never saved, which overrides the default of 10 and locks
-        // every level.
-        total_level_unlock = PlayerPrefs.GetInt("Total_unlock_levels");
+        // A key not yet saved reads as 1, the count that arrow seeds, whichever Start runs first.
+        total_level_unlock = PlayerPrefs.GetInt("Total_unlock_levels", 1);
     }
 
     public virtual bool IsMobile ()

@@ -187,7 +187,7 @@ namespace UnityEngine
 
         public static bool HasKey (string key) { return values.ContainsKey(key); }
         public static void SetInt (string key, int value) { values[key] = value; }
-        public static int GetInt (string key) { return values.TryGetValue(key, out int value) ? value : 0; }
+        public static int GetInt (string key, int defaultValue = 0) { return values.TryGetValue(key, out int value) ? value : defaultValue; }
         public static void DeleteAll () { values.Clear(); }
     }
 

@@ -129,6 +129,13 @@ public class LevelSelectTests
     [Fact]
     public void LevelButtonOpensOnlyAnUnlockedLevelOfItsPage ()
     {
+        // First launch: Unity may start a button before the arrows seed the unlock count.
+        scene.buttons[0].Start();
+        Run("mouse up 1");
+        Assert.Equal("final 26", Application.loadedLevelName);
+        Application.loadedLevelName = null;
+        scene.loading.active = false;
+
         Run("pref Total_unlock_levels 20", "start");
         arrow.portion_no = 1;
         Run("mouse up 5");
