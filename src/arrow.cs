@@ -47,10 +47,10 @@ public class arrow : UnityEngine.MonoBehaviour
 		{
 			// Level numbers are 1-based and run on across pages; with 6 slots, page 2 shows levels
 			// 13 to 18.
-			this.levelno_gui[i].text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty,(i+1+portion_no*this.levelno_gui.Length));
+			this.levelno_gui[i].text = (i+1+portion_no*this.levelno_gui.Length).ToString();
 			// The stored star count is used directly as an index into star_Texture, so that array
 			// needs one entry for every count that can be saved, zero included.
-			this.star_gui[i].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("LevelStars", (i+1+portion_no*this.levelno_gui.Length)))];
+			this.star_gui[i].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt("LevelStars" + (i+1+portion_no*this.levelno_gui.Length))];
 			// The saved value counts unlocked levels, so a slot is locked once its 0-based overall
 			// index reaches it; with a value of 1 only level 1 is open.
 			if((portion_no*this.levelno_gui.Length+i)>=total_level_unlock)
@@ -123,8 +123,8 @@ public class arrow : UnityEngine.MonoBehaviour
                for(this.level_index = 0;this.level_index<this.levelno_gui.Length;this.level_index++)
 				{
 					
-					this.levelno_gui[this.level_index].text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty,(this.level_index+1+portion_no*this.levelno_gui.Length));
-					this.star_gui[this.level_index].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("LevelStars", (this.level_index+1+portion_no*this.levelno_gui.Length)))];
+					this.levelno_gui[this.level_index].text = (this.level_index+1+portion_no*this.levelno_gui.Length).ToString();
+					this.star_gui[this.level_index].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt("LevelStars" + (this.level_index+1+portion_no*this.levelno_gui.Length))];
 					if((portion_no*this.levelno_gui.Length+this.level_index)>=total_level_unlock)
 					{   
 						this.lock_[this.level_index].active = true;
@@ -156,8 +156,8 @@ public class arrow : UnityEngine.MonoBehaviour
             {
               for(this.level_index = 0;this.level_index<this.levelno_gui.Length;this.level_index++)
 				{
-					this.levelno_gui[this.level_index].text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty,(this.level_index+1+portion_no*this.levelno_gui.Length));
-					this.star_gui[this.level_index].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("LevelStars", (this.level_index+1+portion_no*this.levelno_gui.Length)))];
+					this.levelno_gui[this.level_index].text = (this.level_index+1+portion_no*this.levelno_gui.Length).ToString();
+					this.star_gui[this.level_index].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt("LevelStars" + (this.level_index+1+portion_no*this.levelno_gui.Length))];
 					if((portion_no*this.levelno_gui.Length+this.level_index)>=total_level_unlock)
 					{   
 						this.lock_[this.level_index].active = true;
@@ -236,8 +236,8 @@ public class arrow : UnityEngine.MonoBehaviour
 					
 					for(this.level_index = 0;this.level_index<this.levelno_gui.Length;this.level_index++)
 					{
-						this.levelno_gui[this.level_index].text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty,(this.level_index+1+portion_no*this.levelno_gui.Length));
-						this.star_gui[this.level_index].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("LevelStars", (this.level_index+1+portion_no*this.levelno_gui.Length)))];
+						this.levelno_gui[this.level_index].text = (this.level_index+1+portion_no*this.levelno_gui.Length).ToString();
+						this.star_gui[this.level_index].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt("LevelStars" + (this.level_index+1+portion_no*this.levelno_gui.Length))];
 						if((portion_no*this.levelno_gui.Length+this.level_index)>=total_level_unlock)
 						{   
 							this.lock_[this.level_index].active = true;
@@ -268,8 +268,8 @@ public class arrow : UnityEngine.MonoBehaviour
 					
 					for(this.level_index = 0;this.level_index<this.levelno_gui.Length;this.level_index++)
 					{
-						this.levelno_gui[this.level_index].text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty,(this.level_index+1+portion_no*this.levelno_gui.Length));
-						this.star_gui[this.level_index].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("LevelStars", (this.level_index+1+portion_no*this.levelno_gui.Length)))];
+						this.levelno_gui[this.level_index].text = (this.level_index+1+portion_no*this.levelno_gui.Length).ToString();
+						this.star_gui[this.level_index].texture = this.star_Texture[UnityEngine.PlayerPrefs.GetInt("LevelStars" + (this.level_index+1+portion_no*this.levelno_gui.Length))];
 						if((portion_no*this.levelno_gui.Length+this.level_index)>=total_level_unlock)
 						{   
 							this.lock_[this.level_index].active = true;
