@@ -102,19 +102,18 @@ public class arrow : UnityEngine.MonoBehaviour
 			}
 		}
 		
-			Animation_status _switchValue = this.animation_Status;
-		if(_switchValue == Animation_status.idle)
+		if(this.animation_Status == Animation_status.idle)
 		{
 			
 		}
-		else if(_switchValue == Animation_status.l_animation_in)
+		else if(this.animation_Status == Animation_status.l_animation_in)
 		{
 			if(!this._level_window.animation.IsPlaying("selection_l_in"))
             {
                 this.animation_Status =  Animation_status.idle;
             }
 		}
-		else if(_switchValue == Animation_status.l_animation_out)
+		else if(this.animation_Status == Animation_status.l_animation_out)
 		{
 			if(!this._level_window.animation.IsPlaying("selection_l_out"))
             {  
@@ -143,14 +142,14 @@ public class arrow : UnityEngine.MonoBehaviour
                 this.animation_Status = Animation_status.l_animation_in;
             }
 		}
-		else if(_switchValue == Animation_status.r_animation_in)
+		else if(this.animation_Status == Animation_status.r_animation_in)
 		{
 			 if(!this._level_window.animation.IsPlaying("selection_r_in"))
             {
                 this.animation_Status =  Animation_status.idle;
             }
 		}
-		else if(_switchValue == Animation_status.r_animation_out)
+		else if(this.animation_Status == Animation_status.r_animation_out)
 		{
 			if(!this._level_window.animation.IsPlaying("selection_r_out"))
             {
@@ -177,7 +176,7 @@ public class arrow : UnityEngine.MonoBehaviour
 		
 		// Only the Next arrow handles the back key, so when both arrows are in the scene the main
 		// menu is not loaded twice.
-		if (((Arrow)this.btn)==Arrow.Next)
+		if (this.btn==Arrow.Next)
 		{
 		    // Input here is handled through touches; the OnMouse callbacks below are skipped on
 		    // Android so a tap is not handled twice.
@@ -216,8 +215,7 @@ public class arrow : UnityEngine.MonoBehaviour
 	
 		
 		
-		Arrow _switchValue = this.btn;
-		if( _switchValue == Arrow.Next)
+		if(this.btn == Arrow.Next)
 		{
 			// Paging is ignored while a slide animation is running, so the labels are not rebuilt
 			// mid-transition.
@@ -253,7 +251,7 @@ public class arrow : UnityEngine.MonoBehaviour
 				}
 			}	
 		}
-		else if(_switchValue == Arrow.Back)
+		else if(this.btn == Arrow.Back)
 		{
 			if(this.animation_Status == Animation_status.idle)
 			{
