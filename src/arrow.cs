@@ -42,8 +42,7 @@ public class arrow : UnityEngine.MonoBehaviour
 		
 		total_level_unlock = UnityEngine.PlayerPrefs.GetInt("Total_unlock_levels");
 		
-		int i =0;
-		for(i = 0;i<this.levelno_gui.Length;i++)
+		for(int i = 0;i<this.levelno_gui.Length;i++)
 		{
 			// Level numbers are 1-based and run on across pages; with 6 slots, page 2 shows levels
 			// 13 to 18.
@@ -76,8 +75,7 @@ public class arrow : UnityEngine.MonoBehaviour
 	public virtual  void Update (){
 		if(UnityEngine.Input.touchCount > 0)
 		{ 
-			int ct =0;
-			for(ct = 0;ct < UnityEngine.Input.touchCount;ct++)
+			for(int ct = 0;ct < UnityEngine.Input.touchCount;ct++)
 			{ 
 				// A touch that begins on the button shows the pressed texture and plays the click;
 				// the action fires only when a touch ends over the button.
